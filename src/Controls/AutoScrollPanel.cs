@@ -18,7 +18,7 @@ namespace WmpTile.Controls {
             // divisor of the distance.
             ScrollingVelocityProperty = DependencyProperty.Register("ScrollingVelocity", typeof(TimeSpan), typeof(AutoScrollPanel), new UIPropertyMetadata(TimeSpan.FromSeconds(6)));
             ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(AutoScrollPanel), new UIPropertyMetadata(null));
-            PaddingProperty = DependencyProperty.Register("Padding", typeof(Thickness), typeof(AutoScrollPanel), new UIPropertyMetadata(null));
+            PaddingProperty = DependencyProperty.Register("Padding", typeof(Thickness), typeof(AutoScrollPanel), new UIPropertyMetadata(new Thickness(0)));
             ForegroundProperty = DependencyProperty.Register("Foreground", typeof(Brush), typeof(AutoScrollPanel), new UIPropertyMetadata(SystemColors.WindowTextBrush));
 
         }
