@@ -14,17 +14,31 @@ namespace WmpTile.Tests {
             public Dictionary<string, string> Tags = new Dictionary<string, string>();
             public string name { get; set; }
             public string sourceURL { get; set; }
-            public string getItemInfo(string name) { return Tags.TryGetValue(name, out string value) ? value : ""; }
-            public void setItemInfo(string name, string value) { Tags[name] = value; }
-            public bool get_isIdentical(IWMPMedia other) { return ReferenceEquals(this, other); }
+            public string getItemInfo(string name) {
+                return Tags.TryGetValue(name, out string value) ? value : "";
+            }
+            public void setItemInfo(string name, string value) {
+                Tags[name] = value;
+            }
+            public bool get_isIdentical(IWMPMedia other) {
+                return ReferenceEquals(this, other);
+            }
         }
 
         private class Playlist : IWMPPlaylist {
             public List<IWMPMedia> Items = new List<IWMPMedia>();
-            public int count { get { return Items.Count; } }
+            public int count {
+                get {
+                    return Items.Count;
+                }
+            }
             public string name { get; set; }
-            public IWMPMedia get_Item(int index) { return Items[index]; }
-            public void appendItem(IWMPMedia media) { Items.Add(media); }
+            public IWMPMedia get_Item(int index) {
+                return Items[index];
+            }
+            public void appendItem(IWMPMedia media) {
+                Items.Add(media);
+            }
         }
 
         [Fact]

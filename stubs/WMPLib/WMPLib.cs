@@ -35,12 +35,18 @@ namespace WMPLib {
         }
 
         public string name {
-            get { return getItemInfo("Title"); }
-            set { setItemInfo("Title", value); }
+            get {
+                return getItemInfo("Title");
+            }
+            set {
+                setItemInfo("Title", value);
+            }
         }
 
         public string sourceURL {
-            get { return url; }
+            get {
+                return url;
+            }
         }
 
         public string getItemInfo(string bstrItemName) {
@@ -65,7 +71,9 @@ namespace WMPLib {
         }
 
         public int count {
-            get { return items.Count; }
+            get {
+                return items.Count;
+            }
         }
 
         public string name { get; set; }
@@ -101,14 +109,18 @@ namespace AxWMPLib {
         public event _WMPOCXEvents_CurrentItemChangeEventHandler CurrentItemChange;
 
         public WMPLib.IWMPMedia currentMedia {
-            get { return media; }
+            get {
+                return media;
+            }
         }
 
         /// <summary>
         /// Setting a playlist makes its first item current.
         /// </summary>
         public WMPLib.IWMPPlaylist currentPlaylist {
-            get { return playlist; }
+            get {
+                return playlist;
+            }
             set {
                 playlist = value;
                 media = value != null && value.count > 0 ? value.get_Item(0) : null;

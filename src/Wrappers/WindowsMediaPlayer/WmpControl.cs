@@ -33,21 +33,27 @@ namespace WmpTile.Wrappers.WindowsMediaPlayer {
         /// Null when nothing is current.
         /// </summary>
         public WmpMediaItem CurrentMedia {
-            get { return player.currentMedia == null ? null : new WmpMediaItem(player.currentMedia); }
+            get {
+                return player.currentMedia == null ? null : new WmpMediaItem(player.currentMedia);
+            }
         }
 
         /// <summary>
         /// Null when there is no playlist.
         /// </summary>
         public WmpPlaylist CurrentPlaylist {
-            get { return player.currentPlaylist == null ? null : new WmpPlaylist(player.currentPlaylist); }
+            get {
+                return player.currentPlaylist == null ? null : new WmpPlaylist(player.currentPlaylist);
+            }
         }
 
         /// <summary>
         /// True once the hosted player control is up.
         /// </summary>
         public bool IsRemotelyConnected {
-            get { return player.Created; }
+            get {
+                return player.Created;
+            }
         }
 
         /// <summary>

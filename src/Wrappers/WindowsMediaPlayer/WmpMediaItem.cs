@@ -17,19 +17,27 @@ namespace WmpTile.Wrappers.WindowsMediaPlayer {
         }
 
         public string Title {
-            get { return media.getItemInfo("Title"); }
+            get {
+                return media.getItemInfo("Title");
+            }
         }
 
         public string Artist {
-            get { return media.getItemInfo("Author"); }
+            get {
+                return media.getItemInfo("Author");
+            }
         }
 
         public string AlbumTitle {
-            get { return media.getItemInfo("WM/AlbumTitle"); }
+            get {
+                return media.getItemInfo("WM/AlbumTitle");
+            }
         }
 
         public string Genre {
-            get { return media.getItemInfo("WM/Genre"); }
+            get {
+                return media.getItemInfo("WM/Genre");
+            }
         }
 
         /// <summary>

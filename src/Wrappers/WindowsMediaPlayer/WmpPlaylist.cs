@@ -16,11 +16,15 @@ namespace WmpTile.Wrappers.WindowsMediaPlayer {
         }
 
         public int Count {
-            get { return playlist.count; }
+            get {
+                return playlist.count;
+            }
         }
 
         public string Title {
-            get { return playlist.name; }
+            get {
+                return playlist.name;
+            }
         }
 
         public IEnumerator<WmpMediaItem> GetEnumerator() {
