@@ -48,6 +48,7 @@ namespace WmpTile.Controls {
                     Label newLabel = new Label();
                     newLabel.Content = e.NewValue as string;
                     newLabel.Padding = new Thickness(0);
+                    newLabel.Foreground = this.Foreground;
                     newObject = (FrameworkElement)newLabel;
                 } else if (e.NewValue is FrameworkElement) {
                     newObject = e.NewValue as FrameworkElement;
