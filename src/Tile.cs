@@ -45,9 +45,9 @@ namespace WmpTile {
 
             // flyout height stuff
             if (flyoutContent.playlistExpander.IsExpanded) {
-                (Window.GetWindow(flyoutContent)).Height = 316;
+                Window.GetWindow(flyoutContent).Height = 316;
             } else {
-                (Window.GetWindow(flyoutContent)).Height = 196;
+                Window.GetWindow(flyoutContent).Height = 196;
             }
             // NaN means Auto in WPF, so the content sizes itself inside the fixed window height
             // set above.

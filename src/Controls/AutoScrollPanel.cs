@@ -49,7 +49,7 @@ namespace WmpTile.Controls {
                     newLabel.Content = e.NewValue as string;
                     newLabel.Padding = new Thickness(0);
                     newLabel.Foreground = this.Foreground;
-                    newObject = (FrameworkElement)newLabel;
+                    newObject = newLabel;
                 } else if (e.NewValue is FrameworkElement) {
                     newObject = e.NewValue as FrameworkElement;
                 }
@@ -66,7 +66,7 @@ namespace WmpTile.Controls {
                 Animate();
             }
             if (e.Property == ForegroundProperty && this.Content is string) {
-                ((Children[0] as Label) as Label).Foreground = this.Foreground;
+                (Children[0] as Label).Foreground = this.Foreground;
             }
         }
 
